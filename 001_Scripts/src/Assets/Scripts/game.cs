@@ -102,6 +102,8 @@ public class game : MonoBehaviour
 	
 	public virtual void Crashed()// when player crashes
 	{
+		if(!crashed)//show the game over menu once
+			gameObject.AddComponent<MenuGameOver>();
 		crashed = true;
 		setTimer = true;
 		restartLevel = true;
@@ -110,6 +112,12 @@ public class game : MonoBehaviour
 	
 	public virtual void NextLevel()//when level is completed successfully
 	{
+		if(!nextLevel)//the first time: save the progress and show the cleared menu once
+		{
+			if(Application.loadedLevel > PlayerPrefs.GetInt("level"))
+				PlayerPrefs.SetInt("level", Application.loadedLevel);
+			gameObject.AddComponent<MenuCleared>();
+		}
 		nextLevel = true;
 		setTimer = true;
 		runTimer = false;
