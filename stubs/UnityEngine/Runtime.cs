@@ -27,6 +27,7 @@ namespace UnityEngine
     internal static int pending;
     internal static bool buildingAsset;
     internal static GUISkin defaultSkin, skin;
+    static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
     public static List<Drawn> Shown { get; private set; }
     public static bool Quitting { get; internal set; }
@@ -157,9 +158,13 @@ namespace UnityEngine
 
     internal static void Call(Component c, string method, params object[] args)
     {
-      MethodInfo m = null;
-      for (Type t = c.GetType(); m == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
-        m = t.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+      MethodInfo m;
+      if (!methods.TryGetValue((c.GetType(), method), out m))
+      {
+        for (Type t = c.GetType(); m == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+          m = t.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        methods[(c.GetType(), method)] = m;
+      }
       if (m == null) return;
       if (method == "OnGUI")
       {
