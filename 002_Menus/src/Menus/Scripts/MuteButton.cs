@@ -6,7 +6,7 @@ public class MuteButton : Menu
   public bool amazonAppStore;
 
   //Is the game muted?
-  private bool sound;
+  private bool muted;
 
   //Assignable mute and unmute textures
   public Texture2D buttonMute;
@@ -59,8 +59,8 @@ public class MuteButton : Menu
     if (GUI.Button(new Rect(Screen.width - 40, 0, 40, 40), string.Empty))
     {
       //Swap state and set texture and volume accordingly
-      sound = !sound;
-      if (sound)
+      muted = !muted;
+      if (muted)
       {
         AudioListener.volume = 0;
         tex = buttonUnmute;
