@@ -34,7 +34,7 @@ public class Car : MonoBehaviour
 			carSpeed = (int)(rigidbody.velocity.magnitude*5);//Set the speed of the car
 		//Brake
 		if(Input.GetKey(KeyCode.Space)	|| clear == true)//If player presses space or level is completed
-		if(carSpeed > 0.01f || !(carSpeed >= -0.01f))//If car is moving forward or backward
+		if(carSpeed > 0.01f || carSpeed < -0.01f)//If car is moving forward or backward
 		{
 			//brake
 			backLeft.brakeTorque = brakeTorque;
@@ -53,10 +53,10 @@ public class Car : MonoBehaviour
 			backLeft.brakeTorque = 0f;
 			frontRight.brakeTorque = 0f;
 			frontLeft.brakeTorque = 0f;
-			backRight.motorTorque = (maxTorque * -1.0f) * Time.deltaTime;
-			backLeft.motorTorque = (maxTorque * -1.0f) * Time.deltaTime;
-			frontRight.motorTorque = (maxTorque * -1.0f) * Time.deltaTime;
-			frontLeft.motorTorque = (maxTorque * -1.0f) * Time.deltaTime;
+			backRight.motorTorque = -maxTorque * Time.deltaTime;
+			backLeft.motorTorque = -maxTorque * Time.deltaTime;
+			frontRight.motorTorque = -maxTorque * Time.deltaTime;
+			frontLeft.motorTorque = -maxTorque * Time.deltaTime;
 		}
 		else
 		{
