@@ -33,7 +33,6 @@ public class game : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool t = true;
 		min = (int)(timeLeft/60);
 		sec = (int)(timeLeft%60);
 		if(runTimer)// decrease count down time
@@ -67,10 +66,10 @@ public class game : MonoBehaviour
 		
 		if(isTrailer)//if this was a trailer level
 			{
-				if(carParked == t && trailerParked == t)//and if the player have parked the car and the attached trailer.
+				if(carParked && trailerParked)//and if the player have parked the car and the attached trailer.
 					NextLevel();
 			}
-			else if(carParked == t)//if the player have parked only the car.
+			else if(carParked)//if the player have parked only the car.
 					NextLevel();
 		//Restart Level
 		if(Input.GetKeyDown(KeyCode.R))
