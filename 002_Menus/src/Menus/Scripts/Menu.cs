@@ -65,7 +65,7 @@ public abstract class Menu : MonoBehaviour
       gameLink = "market://details?id=com.ZalneTor.buggystunts";
       break;
     }
-    string fileName = np + string.Empty;
+    string fileName = np.ToString();
     gameIcon = Resources.Load(fileName, typeof(Texture2D)) as Texture2D;
     amazon = GameObject.Find("Music(Clone)").GetComponent<MuteButton>().amazonAppStore;
     fontSize = 0.022f;

@@ -37,8 +37,8 @@ public class MenuLevelSelection : Menu
       if (i == 1 || maxUnlockedLevel >= i)
       {
         GUI.DrawTexture(r, level);
-        DrawOutline(r, string.Empty + i);
-        if (GUI.Button(r, string.Empty + i))
+        DrawOutline(r, i.ToString());
+        if (GUI.Button(r, i.ToString()))
         {
           Utility.instance.LoadLevel("Level " + i);
         }
@@ -47,8 +47,8 @@ public class MenuLevelSelection : Menu
       {
         GUI.DrawTexture(r, lockedLevel);
         GUI.enabled = false;
-        DrawOutline(r, string.Empty + i);
-        if (GUI.Button(r, string.Empty + i))
+        DrawOutline(r, i.ToString());
+        if (GUI.Button(r, i.ToString()))
         {
           Utility.instance.LoadLevel("Level " + i);
         }

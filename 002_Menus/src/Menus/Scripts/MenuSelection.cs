@@ -67,7 +67,7 @@ public class MenuSelection : Menu
     r.width = buttonWidth;
     r.height = buttonHeight;
 
-    OutlinedText(r, string.Empty + selector.CurrentSelectionName());
+    OutlinedText(r, selector.CurrentSelectionName());
 
     //Check if current selection is locked, if so offer to unlock it by watching an ad
     if (selector.IsCurrentSelectionLocked())
